@@ -70,6 +70,7 @@ public class GameOver : MonoBehaviour {
 
         int starCount = GetStarCount();
         Debug.Log("starCount  :  " + starCount);
+        for (int i = 0; i < starContainer.transform.childCount; i++) { starContainer.transform.GetChild(i).gameObject.SetActive(i < starCount); }
        
         if (GameManager._obj.WICKETS_SELECTED == 1)
         {

@@ -796,5 +796,6 @@ public class PlayerController : MonoBehaviour {
 
 	public void ShowFireWorks()
 	{
+		for (int i = 0; i < Fireworks.Length; i++) { Instantiate (Fireworks [i], fireworksContaner.transform.position, Quaternion.identity); }
 	}
 }

@@ -85,7 +85,7 @@ public class RateMyApp : MonoBehaviour {
 		ThirdParties.i.GA_LogScreen ("Rate My App: Popup OK");
 		transform.GetComponent<RectTransform>().DOScale(0,.5f).SetEase(Ease.InBack).OnComplete(OnTweenComplete);
 
-		string url = "";
+		string url = "market://details?id=" + GameManager.BUNDLE_ID;
 		
 		Application.OpenURL(url);
 	}

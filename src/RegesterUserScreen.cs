@@ -357,11 +357,12 @@ public class RegesterUserScreen : MonoBehaviour {
 	IEnumerator SubmitScore(int level)
 	{
 		// RegisterUser stores m_key and m_did after a successful response.
-		string m_hash_key = GetHashKey(GameManager._obj.GAME_SCORE_NEW, PlayerPrefs.GetString("m_key"));
+		int m_best = PlayerPrefs.GetInt("wickets_" + level);
+		string m_hash_key = GetHashKey(m_best, PlayerPrefs.GetString("m_key"));
 		string m_did = PlayerPrefs.GetString("m_did");
 		string m_name = PlayerPrefs.GetString("m_pname");
 
-		string m_score = "0";
+		string m_score = m_best.ToString();
 		string m_balls = "0";
 		Debug.Log("hash  :  " + m_hash_key);
 		JSONObject jsonString = new JSONObject();
