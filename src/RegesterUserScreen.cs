@@ -236,7 +236,6 @@ public class RegesterUserScreen : MonoBehaviour {
 		EditButn.SetActive( true );
 		GameManager._obj.b_editName = false;
 		WelcomeText.SetActive( true );
-		HideEnterNameBg();
 
 		string tempName = GameManager._obj.m_userName;
 		// Matching is case-sensitive, and only the first listed word found is replaced because of
@@ -313,6 +312,7 @@ public class RegesterUserScreen : MonoBehaviour {
 		ShowUserName();
 		GameManager._obj.b_editName = false;
 		m_RegisterGamer();
+		HideEnterNameBg();
 
 		// This welcome text replaces the one ShowUserName just set.
 		if (tempName.Length > GameManager._obj.maxNameLength)

@@ -39,6 +39,16 @@ public class MenuTests : GameTest
         Click("Leaderboard");
         Engine.Step();
         Assert.Contains(". tester 75", Label("LeaderboardText"));
+
+        Back();
+        Click("EditName");
+        Type("tester two");
+        Click("Continue");
+        Engine.Run(0.2f);
+        Assert.Contains(log, l => l.EndsWith("register  : {\"dId\":\"" + PlayerPrefs.GetString("m_did") + "\",\"pName\":\"tester two\"}"));
+        Click("Leaderboard");
+        Engine.Run(0.2f);
+        Assert.Contains(". tester two 75", Label("LeaderboardText"));
     }
 
     [Fact]
