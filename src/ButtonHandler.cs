@@ -33,7 +33,6 @@ public class ButtonHandler : MonoBehaviour
 
 	public void HideGlobalLeaderboard()
 	{
-		b_isLeaderboardOpen = false;
 		LeaderboardData._obj.HideLeaderboard();
 	}
 
