@@ -170,8 +170,9 @@ public class RegesterUserScreen : MonoBehaviour {
                     }
 
                     // Reads "Naughtywords" at the same index i, so that array is expected to be at
-                    // least as long as "Badwords".
-                    if (addNaughtyWords.IndexOf(jsonData["Naughtywords"][i]) == -1)
+                    // least as long as "Badwords". The replacement is added only when its bad word
+                    // was, even if the word is already a replacement, so the lists stay paired.
+                    if (addNaughtyWords.Count < BadWords.Count)
                     {
                         addNaughtyWords.Add(jsonData["Naughtywords"][i]);
                     }
@@ -423,7 +424,7 @@ public class RegesterUserScreen : MonoBehaviour {
             jsonString.AddField("uid", m_uID );
         }
 
-		jsonString.AddField("pName", m_userName );
+		jsonString.AddField("pName", GameManager._obj.m_userName );
 
 
 		

@@ -22,6 +22,22 @@ public class MenuTests : GameTest
         Type("   raj");
         Click("Continue");
         Assert.Equal("???", PlayerPrefs.GetString("m_pname"));
+
+        // the server's "dumb" maps to "leaf", a replacement that the built-in list already has
+        Click("EditName");
+        Type("dumb raj");
+        Click("Continue");
+        Assert.Equal("leaf raj", PlayerPrefs.GetString("m_pname"));
+    }
+
+    [Fact]
+    public void AStoredNameOfAnUnregisteredPlayerIsRegisteredAtLaunch()
+    {
+        PlayerPrefs.SetString("m_pname", "tester");
+        Load("IntroScene");
+        Engine.Run(0.2f);
+        Assert.Contains(log, l => l.EndsWith("register  : {\"uid\":\"" + SystemInfo.deviceUniqueIdentifier + "\",\"pName\":\"tester\"}"));
+        Assert.Equal(1, PlayerPrefs.GetInt("P_REGISTEREDUSER"));
     }
 
     [Fact]
