@@ -25,9 +25,10 @@ public class RegesterUserScreen : MonoBehaviour {
 
 	/// <summary>
 	/// BadWords[i] is replaced by addNaughtyWords[i], so the two lists are paired by index. Any
-	/// edit to one list must keep the other in step.
+	/// edit to one list must keep the other in step. Both are static, so the server's words merged
+	/// in once a session still clean names after the intro scene is loaded again.
 	/// </summary>
-	List<string> BadWords = new List<string>() {  "shit" ,
+	static List<string> BadWords = new List<string>() {  "shit" ,
 		"fuck",
 		"asshole",
 		"bitches" ,
@@ -51,7 +52,7 @@ public class RegesterUserScreen : MonoBehaviour {
 
 	};
 
-	List<string> addNaughtyWords = new List<string>() { "shoot",
+	static List<string> addNaughtyWords = new List<string>() { "shoot",
 		"fool",
 		"animal" ,
 		"dogs" ,

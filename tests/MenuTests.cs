@@ -28,6 +28,13 @@ public class MenuTests : GameTest
         Type("dumb raj");
         Click("Continue");
         Assert.Equal("leaf raj", PlayerPrefs.GetString("m_pname"));
+
+        // the list is fetched once a session, so its words must still apply on a later intro
+        Load("IntroScene");
+        Click("EditName");
+        Type("dumb raj");
+        Click("Continue");
+        Assert.Equal("leaf raj", PlayerPrefs.GetString("m_pname"));
     }
 
     [Fact]
