@@ -55,11 +55,11 @@ public class MoreGamesData : MonoBehaviour {
                 GameObject _mS = Instantiate(m_strip, new Vector3(0, 0, 0), Quaternion.identity) as GameObject;
                 _mS.transform.SetParent(_parentMoreGames.transform);
                 // The name starts as the index and is replaced with game_no in SetMoreGamesData.
-                // MyMethod parses the name back to find the link.
+                // OpenGameLink parses the name back to find the link.
                 _mS.name = i.ToString();
                 _mS.transform.localScale = new Vector3(1, 1, 1);
                 Button btn = _mS.GetComponent<Button>();
-                btn.onClick.AddListener(() => { MyMethod(btn); });
+                btn.onClick.AddListener(() => { OpenGameLink(btn); });
                 MoreGamesStripArray.Add(_mS);
 
             }
@@ -71,15 +71,14 @@ public class MoreGamesData : MonoBehaviour {
 
 
 
-    void MyMethod(Button num)
+    void OpenGameLink(Button strip)
     {
         // Button.ToString() gives "<object name> (UnityEngine.UI.Button)", so removing the suffix
         // leaves game_no. int.Parse throws if game_no is not numeric, and game_no is treated as a
         // 1-based position in moreGamesList.
-        string pressedNumber = num.ToString().Replace(" (UnityEngine.UI.Button)",string.Empty);
-		int tmp = int.Parse(pressedNumber);
+        string pressedNumber = strip.ToString().Replace(" (UnityEngine.UI.Button)",string.Empty);
         Debug.Log("1111111111     :  " + pressedNumber);
-		string url = ThirdParties.i.moreGamesList[ tmp - 1 ].game_link;
+		string url = ThirdParties.i.moreGamesList[ int.Parse(pressedNumber) - 1 ].game_link;
 		ThirdParties.i.FlurryEvents( "More Games" );
 		ThirdParties.i.GA_LogScreen( "More Games" );
 		Application.OpenURL( url );
@@ -98,14 +97,14 @@ public class MoreGamesData : MonoBehaviour {
                 {
 
                     // Relies on the strips being this object's children in creation order.
-                    Image[] child = transform.GetChild(i).transform.GetChild(0).GetComponentsInChildren<Image>();
-                    foreach (Image tr in child)
+                    Image[] images = transform.GetChild(i).transform.GetChild(0).GetComponentsInChildren<Image>();
+                    foreach (Image image in images)
                     {
                         Texture2D t = (Texture2D)ThirdParties.i.moreGamesList[i].image;
                         // Uses the 100x100 region at the texture's bottom-left corner, with a
                         // centred pivot.
                         Sprite sprite = Sprite.Create(t, new Rect(0, 0, 100, 100), new Vector2(0.5f, 0.5f));
-                        tr.sprite = sprite;
+                        image.sprite = sprite;
 
                     }
                 }
@@ -129,12 +128,12 @@ public class MoreGamesData : MonoBehaviour {
             if (ThirdParties.i.moreGamesList[i].image != null && MoreGamesStripArray[i] != null)
             {
 
-                Image[] child = transform.GetChild(i).transform.GetChild(0).GetComponentsInChildren<Image>();
-                foreach (Image tr in child)
+                Image[] images = transform.GetChild(i).transform.GetChild(0).GetComponentsInChildren<Image>();
+                foreach (Image image in images)
                 {
                     Texture2D t = (Texture2D)ThirdParties.i.moreGamesList[i].image;
                     Sprite sprite = Sprite.Create(t, new Rect(0, 0, 100, 100), new Vector2(0.5f, 0.5f));
-                    tr.sprite = sprite;
+                    image.sprite = sprite;
 
                 }
             }
