@@ -153,7 +153,7 @@ public class RegesterUserScreen : MonoBehaviour {
 
         if (_www.error != null)
         { 
-            Debug.Log("Errror  bad words data   :  " + _www.error.ToString());
+            Debug.Log("Errror  bad words data   :  " + _www.error);
         }
         else if (_www != null)
         {
@@ -190,7 +190,7 @@ public class RegesterUserScreen : MonoBehaviour {
         {
             // The name is title-cased and cut to maxNameLength plus "..". With maxNameLength 8,
             // "sachin tendulkar" becomes "Sachin T..".
-            string tempName = FirstCharToUpper(PlayerPrefs.GetString("m_pname"));
+            string tempName = ToTitleCase(PlayerPrefs.GetString("m_pname"));
             if (tempName.Length > GameManager._obj.maxNameLength)
             {
 
@@ -223,14 +223,13 @@ public class RegesterUserScreen : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// ToTitleCase capitalises every word, not just the first, so "john smith" becomes "John
-	/// Smith". Words already in all capitals are left unchanged.
+	/// Capitalises every word, not just the first, so "john smith" becomes "John Smith". Words
+	/// already in all capitals are left unchanged.
 	/// </summary>
-	string FirstCharToUpper(string input)
+	string ToTitleCase(string input)
 	{
 		
-		var result = System.Globalization.CultureInfo.CurrentCulture.TextInfo.ToTitleCase(input);
-		return result;
+		return System.Globalization.CultureInfo.CurrentCulture.TextInfo.ToTitleCase(input);
 	}
 
 	public void ContinueGame()
@@ -247,9 +246,8 @@ public class RegesterUserScreen : MonoBehaviour {
 		{
 			if ( tempName.Contains( BadWords[i] ) )
 			{
-				string startStr = BadWords[i];
 				Debug.Log("********************************************" + tempName );
-				tempName = tempName.Replace( startStr, addNaughtyWords[i] );
+				tempName = tempName.Replace( BadWords[i], addNaughtyWords[i] );
 
 
 
@@ -324,7 +322,7 @@ public class RegesterUserScreen : MonoBehaviour {
 			tempName += "...";
 		}
 		Debug.Log("===========      " + tempName);
-		WelcomeText.GetComponent<Text>().text = "Welcome, " + FirstCharToUpper( tempName );
+		WelcomeText.GetComponent<Text>().text = "Welcome, " + ToTitleCase( tempName );
 	}
 
 	/// <summary>
@@ -352,7 +350,7 @@ public class RegesterUserScreen : MonoBehaviour {
 		byte[] hashBytes = sha1.ComputeHash(encoding.GetBytes(m_data));
 		string str = System.BitConverter.ToString(hashBytes).Replace("-", string.Empty).ToLowerInvariant();
 
-		Debug.Log("str  :  " + str.ToString());
+		Debug.Log("str  :  " + str);
 		return str;
 	}
 
@@ -373,11 +371,8 @@ public class RegesterUserScreen : MonoBehaviour {
 		jsonString.AddField("score", m_score);
 		jsonString.AddField("ball", m_balls);
 		jsonString.AddField("hash", m_hash_key);
-		jsonString.AddField("level", (int)level);
+		jsonString.AddField("level", level);
 
-		UTF8Encoding encoding = new UTF8Encoding();
-		Hashtable postHeader = new Hashtable();
-		postHeader.Add("Content-Type", "text/json");
 		Debug.Log(filterStr + "  link_update_score jsonString: " + jsonString);
 
 		// The body is ASCII-encoded, so characters outside ASCII are sent as '?'.
@@ -390,11 +385,11 @@ public class RegesterUserScreen : MonoBehaviour {
 		if (request.error != null)
 		{
 			
-			Debug.Log(filterStr + "  update_score   request error: " + request.error.ToString());
+			Debug.Log(filterStr + "  update_score   request error: " + request.error);
 		}
 		else
 		{
-			Debug.Log(filterStr + "******************score update success*******************" + request.text.ToString());
+			Debug.Log(filterStr + "******************score update success*******************" + request.text);
 		}
 
 	}
@@ -429,9 +424,6 @@ public class RegesterUserScreen : MonoBehaviour {
 
 
 		
-		UTF8Encoding encoding = new UTF8Encoding();
-		Hashtable postHeader = new Hashtable();
-		postHeader.Add("Content-Type", "text/json");
 
 		Debug.Log(filterStr + "jsonString--------register  : " + jsonString.ToString());
 
@@ -443,7 +435,7 @@ public class RegesterUserScreen : MonoBehaviour {
 		if (request.error != null)
 		{
 			
-			Debug.Log(filterStr + "-------------register error--------: " + request.error.ToString() );
+			Debug.Log(filterStr + "-------------register error--------: " + request.error );
 		}
 		else
 		{
@@ -462,7 +454,6 @@ public class RegesterUserScreen : MonoBehaviour {
 
 				string m_key = jsonData["data"]["key"].Value;
 				string m_did = jsonData["data"]["dId"].Value;
-				string m_name = jsonData["data"]["name"].Value;
 
 				PlayerPrefs.SetString("m_key", m_key);
 				PlayerPrefs.SetString("m_did", m_did);
