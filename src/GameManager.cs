@@ -52,7 +52,6 @@ public class GameManager : MonoBehaviour
     void Awake()
     {
 
-        DateTime start = DateTime.Now;
         // Missing key yields 0, so a first run starts the total at zero.
         TOTAL_GAME_SCORE = PlayerPrefs.GetInt("TOTAL_GAME_SCORE");
        

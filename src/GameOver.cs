@@ -141,8 +141,7 @@ public class GameOver : MonoBehaviour {
 
 	private int GetStarCount()
 	{
-		int score = 0;
-		score	 = GameManager._obj.GAME_SCORE;
+		int score = GameManager._obj.GAME_SCORE;
 		int ws = GameManager._obj.WICKETS_SELECTED;
 		//star slabs for 1,3,5 wickets
 		int[] wickets = new int[5];

@@ -97,7 +97,7 @@ public class PlayerController : MonoBehaviour {
 
 			// The world position of the top-right screen corner is used below to park the run
 			// containers at the right edge.
-			GameManager._obj.SCREEN_SIZE = (Vector2)(_cam.ScreenToWorldPoint (new Vector2 (Screen.width, Screen.height)) );
+			GameManager._obj.SCREEN_SIZE = _cam.ScreenToWorldPoint (new Vector2 (Screen.width, Screen.height));
 
 		}
 		SoundManagaer._obj.PlayInGameBGSound ();

@@ -15,7 +15,7 @@ public class RateMyApp : MonoBehaviour {
 
 
 		Instance = this;
-		Debug.Log("*********msg******    " + ThirdParties.i.RateUsText.ToString()  );
+		Debug.Log("*********msg******    " + ThirdParties.i.RateUsText  );
 		
 		// A remote value of 0 disables the popup entirely.
 		if( ThirdParties.i.isRateUsActive == 0 )
@@ -23,7 +23,7 @@ public class RateMyApp : MonoBehaviour {
 
 		if ( _messageText && ThirdParties.i.RateUsText!= string.Empty)
 		{
-			_messageText.text = ThirdParties.i.RateUsText.ToString();
+			_messageText.text = ThirdParties.i.RateUsText;
 		}
 
 		curDateTime = System.DateTime.Now;
