@@ -21,8 +21,6 @@ public class BallController : MonoBehaviour {
 	private float[] gravityScale;
 	private float[] bounceScale;
 
-	private GameObject _collider;
-
 	public bool hit;
 	public float bounce;
 	public float gravity;
@@ -128,12 +126,11 @@ public class BallController : MonoBehaviour {
 			// until BackToNormal runs one second later.
 			GetComponent<Collider2D>().enabled = false;
 
-			_collider = _col.gameObject;
-
-			_collider.GetComponent<Animator>().SetBool("normal", false );
-
-			_collider.GetComponent<Animator>().SetBool("bowled", true );
 			stumps = _col.gameObject;
+
+			stumps.GetComponent<Animator>().SetBool("normal", false );
+
+			stumps.GetComponent<Animator>().SetBool("bowled", true );
 
 			stumps.GetComponent<Collider2D>().enabled = false;
 			SoundManagaer._obj.PlayBowledSound();
@@ -149,7 +146,7 @@ public class BallController : MonoBehaviour {
 	void BackToNormal()
 	{
 		stumps.GetComponent<Collider2D>().enabled = true;
-		_collider.GetComponent<Animator>().SetBool("bowled", false );
-		_collider.GetComponent<Animator>().SetBool("normal", true );
+		stumps.GetComponent<Animator>().SetBool("bowled", false );
+		stumps.GetComponent<Animator>().SetBool("normal", true );
 	}
 }
