@@ -62,8 +62,8 @@ public class PlayerController : MonoBehaviour {
 	float Ball_minX_Three;
 	float Ball_maxX_Two;
 	float Ball_minX_Two;
-	int range;
-	int range1;
+	int flashRange;
+	int mileStoneRange;
 	string FirstDigit;
 	string SecondDigit;
 	string ThirdDigit;
@@ -285,23 +285,23 @@ public class PlayerController : MonoBehaviour {
 	void FlashScore(int intervalValue)
 	{
 		// These checks use integer division, so they trigger each time the score crosses a
-		// multiple of intervalValue. With 50, going from 48 to 54 moves range1 from 0 to 1 and
+		// multiple of intervalValue. With 50, going from 48 to 54 moves mileStoneRange from 0 to 1 and
 		// fires once. A single jump from 98 to 104 also fires only once.
-		if (range != GAME_SCORE / intervalValue) {
+		if (flashRange != GAME_SCORE / intervalValue) {
 			ScoreBoard.SetActive (true);
 			RunsText.SetActive (true);
 			SetRunsOnScoreBoard ();
 		}
 
-		range = GAME_SCORE / intervalValue;
+		flashRange = GAME_SCORE / intervalValue;
 	}
 	void CheckMileStones(int intervalValue)
 	{
-		if (range1 != GAME_SCORE / intervalValue) {
+		if (mileStoneRange != GAME_SCORE / intervalValue) {
 			SoundManagaer._obj.PlayMileStoneSound ();
 		    ShowFireWorks(); 
 		}
-		range1 = GAME_SCORE / intervalValue;
+		mileStoneRange = GAME_SCORE / intervalValue;
 	}
 
 	/// <summary>
