@@ -144,20 +144,20 @@ public class GameOver : MonoBehaviour {
 		int score = GameManager._obj.GAME_SCORE;
 		int ws = GameManager._obj.WICKETS_SELECTED;
 		//star slabs for 1,3,5 wickets
-		int[] wickets = new int[5];
+		int[] starSlabs = new int[5];
 		// A wicket choice other than 1, 3 or 5 keeps the zero-filled array, so any score of at
 		// least 0 gives 5 stars.
 		if(ws==1)
 		{
-			wickets = GameManager._obj.WICKET_STAR_1;
+			starSlabs = GameManager._obj.WICKET_STAR_1;
 		}
 		else if(ws==3)
 		{
-			wickets = GameManager._obj.WICKET_STAR_3;
+			starSlabs = GameManager._obj.WICKET_STAR_3;
 		}
 		else if(ws==5)
 		{
-			wickets = GameManager._obj.WICKET_STAR_5;
+			starSlabs = GameManager._obj.WICKET_STAR_5;
 		}
 		
 		int starCount = 1;
@@ -165,7 +165,7 @@ public class GameOver : MonoBehaviour {
 		// and 150, giving 3 stars. A score below the first threshold still gets 1.
 		for(int i=0;i<5;i++)
 		{
-			if(	score>=wickets[i])
+			if(	score>=starSlabs[i])
 			{
 				starCount = i+1;
 			}
