@@ -11,9 +11,9 @@ public class InputBox : MonoBehaviour {
     public GameObject continueButn;
     public GameObject requiredText;
 
-    public void onClickedInputBox(InputField text)
+    public void onClickedInputBox(InputField inputField)
     {  
-        Debug.Log("1111111111111111111111111111    " + text);
+        Debug.Log("1111111111111111111111111111    " + inputField);
         string tempText = ipText.GetComponent<InputField>().text;
         // Stored lowercase, so case differences in the typed name are not kept.
         tempText = tempText.ToLower();
